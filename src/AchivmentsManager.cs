@@ -6,6 +6,11 @@ public class AchivmentsManager : MonoBehaviour {
 	bool achivmentsCalculated = false;
 
 	public static AchivmentsManager Instance;
+
+	void Awake()
+	{
+		Instance = this;
+	}
 	// Use this for initialization
 
 

@@ -204,9 +204,8 @@ public class BirdSelect : MonoBehaviour
             // A positive distance means the pointer moved left.
             slideDistance = slideDistance - Input.mousePosition.x;
 
-            // The first test catches every value up to the threshold, so taps land here, and the
-            // else branch runs only when the distance is above the threshold.
-            if (slideDistance <= slideTrashold)
+            // A swipe past the threshold either way turns the carousel; a tap changes nothing.
+            if (slideDistance <= -slideTrashold)
             {
                 SelectRightBird();
             }

@@ -14,7 +14,7 @@ public class CanvesBehavior : MonoBehaviour
         canvasGroup = gameObject.GetComponent<CanvasGroup>();
     }
 
-    public void Show(bool animated)
+    public void Show(bool animated = true)
     {
 
         // Activated first, because a coroutine cannot start on an inactive object. Alpha is reset
@@ -34,7 +34,7 @@ public class CanvesBehavior : MonoBehaviour
         }
     }
     
-    public void Hide(bool animated)
+    public void Hide(bool animated = true)
     {
         // Activated so the fade-out coroutine can run. Alpha jumps to 1 before fading.
         gameObject.SetActive(true);

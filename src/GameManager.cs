@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour
         yield return null;
         // Reassigning pushes the stored volume into the mixer after a frame.
         musicVolume = musicVolume;
-        musicVolume = musicVolume;
+        sfxVolume = sfxVolume;
         // Counts app launches, persisted through GameSettings.
         GameSettings.numberOfRuns ++;
         numberOfRuns = GameSettings.numberOfRuns;
@@ -163,6 +163,7 @@ public class GameManager : MonoBehaviour
         if (Instance == null)
         {
 			Instance = this;
+            prefs.RefreashPropertys();
             firsRun = true;
             paused = true;
             GameSettings.firstRun = true;

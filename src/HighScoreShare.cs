@@ -36,6 +36,7 @@ public class HighScoreShare : MonoBehaviour
     {
         Everyplay.UploadDidStart += UploadDidCompleteDelegate;
         Everyplay.WasClosed += WasClosedDelegate;
+        SocialFacebook.onBragComplited += BragComplited;
         highScoreField.text = "and get\n" + GameManager.score + " Bugs";
     }
 
@@ -43,6 +44,7 @@ public class HighScoreShare : MonoBehaviour
     {
         Everyplay.UploadDidStart -= UploadDidCompleteDelegate;
         Everyplay.WasClosed -= WasClosedDelegate;
+        SocialFacebook.onBragComplited -= BragComplited;
     }
 
     /// <summary>

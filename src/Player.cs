@@ -117,6 +117,7 @@ public class Player : MonoBehaviour {
         if (energyBar != null)
         {
             energyBar.slider.value = energyLevel;
+            energyBar.InfiniteSetActive(playerPropertys.infiniteEnergy);
         }
         // Copies the pause state because events raised before this object subscribed were never
         // received.
