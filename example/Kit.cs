@@ -98,3 +98,20 @@ public static class Kit
         return asset;
     }
 }
+
+/// <summary>
+/// The objects that get pointer events (OnPointerDown/OnPointerUp) when the touch goes down and up,
+/// as an EventTrigger on a panel delivers them in Unity. Scene builders add them.
+/// </summary>
+public static class Pointer
+{
+    public static readonly System.Collections.Generic.List<GameObject> Targets = new System.Collections.Generic.List<GameObject>();
+
+    public static void Send(string message)
+    {
+        Targets.RemoveAll(go => go == null);
+        foreach (var go in Targets.ToArray())
+            if (go != null && go.activeInHierarchy)
+                go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+    }
+}
