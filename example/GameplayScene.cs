@@ -1,6 +1,5 @@
 // The "Gameplay" scene as its scene file holds it: objects, components, field values, assets and UI wiring.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
@@ -16,7 +15,6 @@ public static partial class Scenes
         controller.fadePostEffect = fade;
         var select = Add<BirdSelect>("BirdSelect");
         var carousel = select.gameObject.AddComponent<AnimateBirdSelect>();
-        Pointer.Targets.Add(select.gameObject);
 
         // Drops: the falling one and the landed one, pooled by ShitManager.
         var shits = Add<ShitManager>("ShitManager");
@@ -109,14 +107,13 @@ public static partial class Scenes
         }
         var best = Add<BestScore>("BestScore");
         best.transform.position = new Vector3(12, 0);
-        best.sprite = Make("BestScoreFlag", best.transform);
-        best.sprite.AddComponent<SpriteRenderer>().sprite = Sprite("BestScoreFlag");
+        best.sprite = Label("BestScoreFlag", best.transform, "BEST").gameObject;
         var zepelin = Add<Zepelin>("Zepelin");
         zepelin.gameObject.AddComponent<MovingObject>();
         zepelin.transform.position = new Vector3(14, 6);
         zepelin.icons = new GameObject[table.Length];
         for (int i = 0; i < table.Length; i++)
-            zepelin.icons[i] = Make("Zepelin" + table[i].name, zepelin.transform);
+            zepelin.icons[i] = Label("Zepelin" + table[i].name, zepelin.transform, table[i].name).gameObject;
         Body("Ground", null, "Ground", 40, 1).transform.position = new Vector3(0, -5);
         Body("Sky", null, "Sky", 40, 1).transform.position = new Vector3(0, 5.5f);
         var spawner = Add<CoinSpawner>("CoinSpawner");
@@ -126,7 +123,7 @@ public static partial class Scenes
         spawner.coinStartAnim = Curve(0, 0, 0.7f, 1.1f, 1, 1);
         spawner.coins = new GameObject[5];
         for (int i = 0; i < spawner.coins.Length; i++)
-            (spawner.coins[i] = CoinIn("SpawnCoin" + (i + 1), "SpawnCoin" + (i + 1) + ".Coin", spawner.transform, doubleText.gameObject)).SetActive(false);
+            spawner.coins[i] = CoinIn("SpawnCoin" + (i + 1), "SpawnCoin" + (i + 1) + ".Coin", spawner.transform, doubleText.gameObject);
 
         var scores = Add<ScoreManager>("ScoreManager");
         scores.coins = new CoinBonus[4];
@@ -139,6 +136,7 @@ public static partial class Scenes
         canvas.debugField = Label("Log", ui);
 
         var start = Add<StartMenu>("StartMenu", ui);
+        Pointer.Targets.Add((start.gameObject, select.gameObject));
         var menu = start.transform;
         controller.startMenu = start.gameObject;
         select.coinField = start.coinField = Add<TextWithScoreAnimation>("StartBugs", menu);
@@ -189,7 +187,10 @@ public static partial class Scenes
         }
         Button("AchivmentsClose", list.transform, () => { list.gameObject.SetActive(false); badge.RefreashAchivments(); });
         var goods = Add<PopupEarndGoods>("EarndGoods", ui);
-        Field(goods, "earndGoods", new[] { Make("EarndBugs", goods.transform, false), Make("EarndBird", goods.transform, false) });
+        var earned = new[] { Label("EarndBugs", goods.transform, "Bugs").gameObject, Label("EarndBird", goods.transform, "Bird").gameObject };
+        foreach (var item in earned)
+            item.SetActive(false);
+        Field(goods, "earndGoods", earned);
 
         var inGame = controller.InGameMenu = Make("InGameMenu", ui, false);
         controller.inGameScoreField = Label("Score", inGame.transform, "0");
@@ -207,8 +208,7 @@ public static partial class Scenes
         var counter = Add<Counter>("Counter", ui, false);
         controller.counter = counter.gameObject;
         Label("CounterText", counter.transform, "3");
-        counter.tapControl = Button("TapControl", ui, null, false).gameObject;
-        counter.tapControl.GetComponent<Button>().onClick.AddListener(() => { controller.Play(); counter.tapControl.SetActive(false); });
+        counter.tapControl = Button("TapControl", ui, () => { controller.Play(); counter.tapControl.SetActive(false); }, false).gameObject;
 
         var end = Add<EndMenu>("EndMenu", ui, false);
         controller.endMenu = end.gameObject;
@@ -282,7 +282,7 @@ static class PlayParts
     /// runs on its own; later copies remove themselves), the GameManager and the push service.</summary>
     public static FadePostProsessing SceneBase()
     {
-        var cam = Make("Main Camera");
+        var cam = Make("MainCamera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
         cam.AddComponent<Camera>().orthographicSize = 9;

@@ -100,18 +100,17 @@ public static class Kit
 }
 
 /// <summary>
-/// The objects that get pointer events (OnPointerDown/OnPointerUp) when the touch goes down and up,
-/// as an EventTrigger on a panel delivers them in Unity. Scene builders add them.
+/// Pointer events (OnPointerDown/OnPointerUp) when the touch goes down and up, as an EventTrigger on
+/// a panel delivers them in Unity: sent to the receiver while its panel is active. Scene builders add them.
 /// </summary>
 public static class Pointer
 {
-    public static readonly System.Collections.Generic.List<GameObject> Targets = new System.Collections.Generic.List<GameObject>();
+    public static readonly System.Collections.Generic.List<(GameObject panel, GameObject receiver)> Targets = new System.Collections.Generic.List<(GameObject, GameObject)>();
 
     public static void Send(string message)
     {
-        Targets.RemoveAll(go => go == null);
-        foreach (var go in Targets.ToArray())
-            if (go != null && go.activeInHierarchy)
-                go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+        foreach (var target in Targets.ToArray())
+            if (target.panel != null && target.panel.activeInHierarchy && target.receiver != null)
+                target.receiver.SendMessage(message, SendMessageOptions.DontRequireReceiver);
     }
 }
