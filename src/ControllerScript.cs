@@ -43,6 +43,8 @@ public class ControllerScript : MonoBehaviour {
 		GameManager.score = 0;
 		GameManager.coins = 0;
 		GameManager.videoHasWatched = false;
+		// The daily challenge turns the achievements off; a round counts the hits again.
+		SocialGaming.Instance.enabled = true;
 		inGameScoreField.text = "0";
 		fadePostEffect.FadeOut ();
 
