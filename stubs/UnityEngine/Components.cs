@@ -10,11 +10,9 @@ namespace UnityEngine
         public Vector2 velocity;
         public float drag;
         public bool isKinematic;
-        [NonSerialized] bool sleeping;
 
-        public void WakeUp() { sleeping = false; }
-        public void Sleep() { sleeping = true; }
-        public bool IsSleeping() { return sleeping; }
+        public void WakeUp() { }
+        public void Sleep() { }
     }
 
     public abstract class Collider2D : Behaviour

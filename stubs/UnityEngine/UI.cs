@@ -14,8 +14,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> calls;
 
         public void AddListener(UnityAction call) { (calls = calls ?? new List<UnityAction>()).Add(call); }
-        public void RemoveListener(UnityAction call) { if (calls != null) calls.Remove(call); }
-        public void RemoveAllListeners() { calls = null; }
         public void Invoke() { if (calls != null) foreach (UnityAction call in calls.ToArray()) call(); }
     }
 
@@ -25,8 +23,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction<T0>> calls;
 
         public void AddListener(UnityAction<T0> call) { (calls = calls ?? new List<UnityAction<T0>>()).Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { if (calls != null) calls.Remove(call); }
-        public void RemoveAllListeners() { calls = null; }
         public void Invoke(T0 arg0) { if (calls != null) foreach (UnityAction<T0> call in calls.ToArray()) call(arg0); }
     }
 }

@@ -167,13 +167,9 @@ namespace UnityEngine
         public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta; }
         /// <summary>Halves go to the even number.</summary>
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
-        public static float PingPong(float t, float length) { return length - Abs(Repeat(t, length * 2) - length); }
     }
 
     public static class Random
@@ -187,21 +183,17 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
     public struct Keyframe
     {
         public float time, value;
         public Keyframe(float time, float value) { this.time = time; this.value = value; }
     }
 
-    /// <summary>A curve through its keys, linear between them; outside them it holds the end value
-    /// unless preWrapMode/postWrapMode is Loop or PingPong.</summary>
+    /// <summary>A curve through its keys, linear between them; outside them it holds the end value.</summary>
     [Serializable]
     public class AnimationCurve
     {
         [SerializeField] Keyframe[] m_Keys;
-        public WrapMode preWrapMode, postWrapMode;
 
         public AnimationCurve() : this(new Keyframe[0]) { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
@@ -218,13 +210,7 @@ namespace UnityEngine
             int n = m_Keys == null ? 0 : m_Keys.Length;
             if (n == 0)
                 return 0;
-            float start = m_Keys[0].time, length = m_Keys[n - 1].time - start;
-            WrapMode mode = time < start ? preWrapMode : postWrapMode;
-            if (length > 0 && mode == WrapMode.Loop)
-                time = start + Mathf.Repeat(time - start, length);
-            else if (length > 0 && mode == WrapMode.PingPong)
-                time = start + Mathf.PingPong(time - start, length);
-            if (time <= start)
+            if (time <= m_Keys[0].time)
                 return m_Keys[0].value;
             for (int i = 1; i < n; i++)
                 if (time <= m_Keys[i].time)
