@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -164,8 +163,8 @@ help                these commands";
         var b = Get<Collider2D>(w, 2);
         if (collision)
         {
-            a.gameObject.SendMessage(message, new Collision2D(b, a), SendMessageOptions.DontRequireReceiver);
-            b.gameObject.SendMessage(message, new Collision2D(a, b), SendMessageOptions.DontRequireReceiver);
+            a.gameObject.SendMessage(message, new Collision2D(), SendMessageOptions.DontRequireReceiver);
+            b.gameObject.SendMessage(message, new Collision2D(), SendMessageOptions.DontRequireReceiver);
         }
         else
         {

@@ -2,7 +2,6 @@
 // Gameplay and DalyChalange are built in GameplayScene.cs and DalyChalangeScene.cs.
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.UI;
 using static Kit;
 
 public static partial class Scenes

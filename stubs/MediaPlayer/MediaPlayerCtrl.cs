@@ -1,4 +1,4 @@
-// Stand-in for the MediaPlayerCtrl video player plug-in: no decoding; it "plays" its file for videoLength seconds of scaled time, then raises OnEnd once.
+// Stand-in for the MediaPlayerCtrl video player plug-in: no decoding; it "plays" its file for five seconds of scaled time, then raises OnEnd once.
 using UnityEngine;
 
 public class MediaPlayerCtrl : MonoBehaviour
@@ -7,7 +7,7 @@ public class MediaPlayerCtrl : MonoBehaviour
 	public event VideoEnd OnEnd;
 
 	public string m_strFileName;
-	public float videoLength = 5;
+	const float videoLength = 5;
 	float playTime;
 	bool playing;
 

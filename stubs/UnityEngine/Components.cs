@@ -41,25 +41,13 @@ namespace UnityEngine
         protected override Vector2 LocalSize() { return size; }
     }
 
-    /// <summary>What OnCollisionEnter2D gets: collider is the other object's, otherCollider the receiver's.</summary>
-    public class Collision2D
-    {
-        public Collision2D(Collider2D collider, Collider2D otherCollider) { this.collider = collider; this.otherCollider = otherCollider; }
-
-        public Collider2D collider { get; private set; }
-        public Collider2D otherCollider { get; private set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-    }
+    /// <summary>What OnCollisionEnter2D gets; the scripts read nothing of it.</summary>
+    public class Collision2D { }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
-
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public static class Physics2D
@@ -91,7 +79,7 @@ namespace UnityEngine
                     far = Math.Min(far, Math.Max(t1, t2));
                 }
                 if (near <= far && (best.collider == null || near < best.distance))
-                    best = new RaycastHit2D { collider = c, point = origin + dir * near, distance = near };
+                    best = new RaycastHit2D { collider = c, distance = near };
             }
             return best;
         }
@@ -101,10 +89,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Player" };
-
-        public int value;
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
 
         /// <summary>The layer's index, or -1 for an unknown name.</summary>
         public static int NameToLayer(string layerName) { return layerName == null ? -1 : Array.IndexOf(names, layerName); }
@@ -119,7 +103,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Remembers its parameters; a trigger stays set (GetBool reads it) until ResetTrigger.</summary>
+    /// <summary>Remembers its parameters; nothing plays them.</summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -127,12 +111,8 @@ namespace UnityEngine
         readonly HashSet<string> triggers = new HashSet<string>();
 
         public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
         public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public bool GetBool(string name) { return triggers.Contains(name); }
     }
 
     public class AudioClip : Object
@@ -163,17 +143,10 @@ namespace UnityEngine
 
     public class Material : Object { }
 
+    /// <summary>Blank art: nothing is drawn.</summary>
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-
-        /// <summary>texture may be null (blank art).</summary>
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 
     public class Renderer : Component
@@ -189,12 +162,10 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    /// <summary>No particles are drawn; particleCount counts what Emit made.</summary>
+    /// <summary>No particles are drawn.</summary>
     public class ParticleSystem : Component
     {
-        [NonSerialized] int emitted;
-        public int particleCount { get { return emitted; } }
-        public void Emit(int count) { emitted += count; }
+        public void Emit(int count) { }
     }
 
     public class CanvasGroup : Behaviour

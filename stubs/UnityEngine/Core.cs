@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { LogError(message); }
 	}
 
-	public enum RuntimePlatform { IPhonePlayer, Android }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -107,9 +107,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 
 		static object Get(string key) { object v; return values.TryGetValue(key, out v) ? v : null; }
 

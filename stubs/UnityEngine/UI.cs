@@ -33,14 +33,13 @@ namespace UnityEngine.UI
 
     public class Text : MonoBehaviour
     {
-        [SerializeField] protected string m_Text = "";
-        public virtual string text { get { return m_Text; } set { m_Text = value; } }
+        public string text { get; set; } = "";
     }
 
     public class Image : MonoBehaviour
     {
         public Sprite sprite;
-        [SerializeField] protected float m_FillAmount = 1;
+        float m_FillAmount = 1;
         /// <summary>Clamped to 0..1.</summary>
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
@@ -53,7 +52,7 @@ namespace UnityEngine.UI
     public class Slider : MonoBehaviour
     {
         public float minValue = 0, maxValue = 1;
-        [SerializeField] protected float m_Value;
+        float m_Value;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         /// <summary>Clamped to minValue..maxValue; a change raises onValueChanged.</summary>
@@ -73,7 +72,7 @@ namespace UnityEngine.UI
 
     public class Toggle : MonoBehaviour
     {
-        [SerializeField] protected bool m_IsOn;
+        bool m_IsOn;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
         /// <summary>A change raises onValueChanged.</summary>
