@@ -103,16 +103,12 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Remembers its parameters; nothing plays them.</summary>
+    /// <summary>Plays nothing: the scripts only set its parameters and never read them back.</summary>
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        readonly HashSet<string> triggers = new HashSet<string>();
-
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public void SetTrigger(string name) { triggers.Add(name); }
+        public void SetFloat(string name, float value) { }
+        public void SetInteger(string name, int value) { }
+        public void SetTrigger(string name) { }
     }
 
     public class AudioClip : Object
