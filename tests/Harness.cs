@@ -16,7 +16,7 @@ public abstract class Harness
         Game.Boot(1);
     }
 
-    /// <summary>Loads a scene, then runs the commands and returns what they printed.</summary>
+    /// <summary>Loads a scene, then runs the commands and returns what they printed; fails on any error printed.</summary>
     protected static string Play(string scene, params string[] commands)
     {
         var writer = new StringWriter();
@@ -33,7 +33,9 @@ public abstract class Harness
         {
             Console.SetOut(old);
         }
-        return writer.ToString();
+        var output = writer.ToString();
+        Assert.False(output.Contains("error:") || output.Contains("ERROR:"), output);
+        return output;
     }
 
     protected static string Run(params string[] commands)

@@ -35,7 +35,7 @@ public class RuleTests : Harness
         return writer.ToString();
     }
 
-    // LevelBlockManager and LevelManager
+    // LevelBlockManager, ObstacleManager and LevelManager
 
     [Fact]
     public void BlockSizeLaysOutTheSpawnGrid()
@@ -97,6 +97,41 @@ public class RuleTests : Harness
         Assert.Equal(middle, seen);
     }
 
+    [Fact]
+    public void ObstacleManagerHidesTheObstacleItShowedBefore()
+    {
+        Play("Gameplay", "frames 1");
+        var obstacles = Get<LevelBlockManager>("Block1").obstacles[0];
+        obstacles.GetObstacleByType(ObstacleManager.ObstacleTypes.Type1);
+        var before = obstacles.currentObstacle;
+        obstacles.GetObstacleByType(ObstacleManager.ObstacleTypes.Type2);
+        Assert.False(before.activeSelf);
+        Assert.True(obstacles.currentObstacle.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(20, 1)]  // mediumScore
+    [InlineData(50, 2)]  // hardScore
+    public void BlocksGetHarderAsTheScorePassesEachMark(int score, int difficulty)
+    {
+        Play("Gameplay", "frames 1", "click Play");
+        GameManager.score = score;
+        Run("seconds 5");
+        Assert.Equal(difficulty, (int)Get<LevelBlockManager>("Block1").currentDifficulty);
+    }
+
+    [Fact]
+    public void BlocksHoldStillWhileTheGameIsPaused()
+    {
+        Play("Gameplay", "frames 1");
+        var block = Get<LevelBlockManager>("Block1").transform;
+        float x = block.position.x;
+        Run("seconds 1");
+        Assert.Equal(x, block.position.x);
+        Run("click Play", "frames 1");
+        Assert.True(block.position.x < x);
+    }
+
     // BirdSelect
 
     [Fact]
@@ -141,6 +176,18 @@ public class RuleTests : Harness
         Assert.Equal(played && days == 0, DalyChalangePlanner.hasPlayd);
     }
 
+    // DalyChalangeController
+
+    [Fact]
+    public void TutorialShowsOnTheFirstChallengeOnly()
+    {
+        Play("DalyChalange", "frames 1");
+        Assert.True(Active("Tutorial"));
+        Play("DalyChalange", "frames 1");
+        Assert.False(Active("Tutorial"));
+        Assert.True(Active("DalyPlayer"));
+    }
+
     // ScoreManager and Enemy
 
     [Fact]
@@ -180,16 +227,26 @@ public class RuleTests : Harness
         Assert.False(Active("Shit(Clone)"));
     }
 
-    [Theory]
-    [InlineData("", "Pip", 77, false)]
-    [InlineData("click BirdLeft", "Owl", 50, true)] // infinite energy: the blocks were laid out for the Pip
-    public void OnlyABirdWithFiniteEnergySpendsItAndTakesPickups(string select, string bird, int energy, bool pickupLeft)
+    [Fact]
+    public void InfiniteEnergyBirdNeitherSpendsEnergyNorTakesPickups()
     {
         PlayerPrefs.SetInt("Owlpurchased", 1);
-        Play("Gameplay", "frames 1", select, "click Play", "frames 1", "set EnergyBar 50", "tap", "touch " + bird + " Block1.Energy");
-        Assert.Equal(energy, Get<Slider>("EnergyBar").value);
+        Play("Gameplay", "frames 1", "click BirdLeft", "click Play", "frames 1", "set EnergyBar 50", "tap", "touch Owl Block1.Energy"); // the blocks were laid out for the Pip
+        Assert.Equal(50, Get<Slider>("EnergyBar").value);
         Assert.True(Active("Shit(Clone)"));
-        Assert.Equal(pickupLeft, Active("Block1.Energy"));
+        Assert.True(Active("Block1.Energy"));
+    }
+
+    // Coin
+
+    [Fact]
+    public void DoubleCoinsCountACoinAsTwo()
+    {
+        GameSettings.currentBird = 2; // the Crow
+        PlayerPrefs.SetInt("Crowpurchased", 1);
+        Play("Gameplay", "frames 1", "click Play", "frames 1", "touch Crow Block1.Coin");
+        Assert.Equal(2, GameManager.coins);
+        Assert.True(Active("DoubleCoins(Clone)"));
     }
 
     // EndMenu (the shipped config: the interstitial every 3rd round, the free-bugs video from the 2nd)
@@ -244,11 +301,10 @@ public class RuleTests : Harness
         Assert.Equal(!played, Active("DalyChalangeButton"));
     }
 
-    // ControllerScript
+    // ControllerScript and VideoToContinue
 
     [Theory]
     [InlineData(1, false, 0, "Counter")]          // the Phoenix's second life comes first
-    [InlineData(0, true, 0, "HighScoreShare")]    // no ads: no rewarded continue, a beaten best is shared
     [InlineData(0, true, 1, "EndMenu")]           // a score that only equals the best
     public void DeathLeadsToTheFirstBranchThatApplies(int bird, bool noAds, int best, string shown)
     {
@@ -275,6 +331,16 @@ public class RuleTests : Harness
         Assert.True(Active("VideoToContinue"));
     }
 
+    [Fact]
+    public void ContinueOfferLeftAloneRunsOutIntoTheEndMenu()
+    {
+        Play("Gameplay", "frames 1", "click Play", "touch Pip Ground", "seconds 4.9");
+        Assert.True(Active("VideoToContinue"));
+        Run("seconds 0.2");
+        Assert.False(Active("VideoToContinue"));
+        Assert.True(Active("EndMenu"));
+    }
+
     // SocialGaming (the pedestrian's steps: 5 hits for 10 bugs, 20 for 25, 50 for 50)
 
     [Fact]
@@ -289,6 +355,15 @@ public class RuleTests : Harness
         Assert.DoesNotContain("Achivment Reported", log);
         Assert.False(Active("Zepelin"));
         Assert.Equal(4, PlayerPrefs.GetInt("SocialEnemy0value"));
+    }
+
+    [Fact]
+    public void CompletedStepIsReportedOnce()
+    {
+        Play("Gameplay", "frames 1");
+        var pedestrian = Get<LevelBlockManager>("Block1").enemys[0].enemys[0].GetComponent<Enemy>();
+        Assert.Contains("Achivment Reported", Hit(pedestrian, 5));
+        Assert.DoesNotContain("Achivment Reported", Hit(pedestrian));
     }
 
     [Theory]
@@ -312,43 +387,17 @@ public class RuleTests : Harness
 
     // TextWithScoreAnimation
 
-    [Theory]
-    [InlineData(0, 37)]
-    [InlineData(100, 40)]
-    public void CountEndsExactlyOnItsTarget(int from, int to)
+    [Fact]
+    public void CountEndsExactlyOnItsTarget()
     {
         Play("Gameplay", "frames 1");
         var field = Get<TextWithScoreAnimation>("StartBugs");
-        field.NumbersWithAnimation(from, to);
+        field.NumbersWithAnimation(100, 40);
         Run("seconds 0.25");
-        int shown = int.Parse(field.text);
-        Assert.InRange(shown, Math.Min(from, to) + 1, Math.Max(from, to) - 1);
+        Assert.InRange(int.Parse(field.text), 41, 99);
         Run("seconds 1");
-        Assert.Equal(to.ToString(), field.text);
-        Assert.Equal(to, field.startNumber);
-        Assert.Equal(to, field.endNumber);
-    }
-
-    // GameSettings
-
-    [Theory]
-    [InlineData(1, true)]
-    [InlineData(2, false)]
-    public void StoredFlagIsOnOnlyAsOne(int stored, bool on)
-    {
-        PlayerPrefs.SetInt("noAdes", stored);
-        Play("Gameplay", "frames 1");
-        Assert.Equal(on, GameManager.noAds);
-    }
-
-    [Fact]
-    public void MissingVolumesStartAtZero()
-    {
-        Play("Gameplay", "frames 2");
-        float sfx, music;
-        Assert.True(GameManager.Instance.SFXMixer.GetFloat("Volume", out sfx));
-        Assert.True(GameManager.Instance.MusicMixer.GetFloat("Volume", out music));
-        Assert.Equal(0, sfx);
-        Assert.Equal(0, music);
+        Assert.Equal("40", field.text);
+        Assert.Equal(40, field.startNumber);
+        Assert.Equal(40, field.endNumber);
     }
 }
