@@ -18,8 +18,9 @@ public class CanvesBehavior : MonoBehaviour
     {
 
         // Activated first, because a coroutine cannot start on an inactive object. Alpha is reset
-        // to 0 so every show fades in from transparent.
+        // to 0 so every show fades in from transparent. A fade still running is stopped first.
         gameObject.SetActive(true);
+        StopAllCoroutines();
 
         if (canvasGroup == null)
             canvasGroup =  gameObject.GetComponent<CanvasGroup>();
@@ -36,8 +37,10 @@ public class CanvesBehavior : MonoBehaviour
     
     public void Hide(bool animated = true)
     {
-        // Activated so the fade-out coroutine can run. Alpha jumps to 1 before fading.
+        // Activated so the fade-out coroutine can run. Alpha jumps to 1 before fading. A fade still
+        // running is stopped first.
         gameObject.SetActive(true);
+        StopAllCoroutines();
         if (canvasGroup == null)
             canvasGroup = gameObject.GetComponent<CanvasGroup>();
         canvasGroup.alpha = 1;

@@ -41,7 +41,7 @@ public class CoinSpawner : MonoBehaviour
             // increment.
             StartCoroutine(AnimateCoins(coin));
             index++;
-            yield return new WaitForSeconds(0.05f);
+            yield return new WaitForSeconds(spawnTime);
         }
     }
 

@@ -65,7 +65,9 @@ public class DalyChalangeController : MonoBehaviour {
 
     public void WatchVideo()
     {
-        // OnAdFinished unsubscribes itself, so watching again does not stack handlers.
+        // Removed first and again in OnAdFinished, so a second tap before the ad shows does not
+        // stack handlers.
+        AdsMediator.OnAdFinishedShowing -= OnAdFinished;
         AdsMediator.OnAdFinishedShowing += OnAdFinished;
         AdsMediator.Instance.ShowRewarded();
     }
@@ -73,14 +75,16 @@ public class DalyChalangeController : MonoBehaviour {
     void OnAdFinished(bool reward)
     {
         AdsMediator.OnAdFinishedShowing -= OnAdFinished;
-        Facebook.Unity.FB.LogAppEvent("Double Daly Chalange Score Rewarded Ad Watched");
-        GoogleAnalyticsV4.instance.LogEvent("Ads", "Double Daly Chalange Score Rewarded Ad Watched", null, 0);
-        Analytics.Flurry.Instance.LogEvent("Double Daly Chalange Score Rewarded Ad Watched");
 
         // The score is doubled before ResetLevel, so the doubled value is what gets added to
-        // totalCoins. The events above are logged even when no reward is given.
+        // totalCoins. Only a rewarded finish is logged as watched.
         if (reward)
+        {
+            Facebook.Unity.FB.LogAppEvent("Double Daly Chalange Score Rewarded Ad Watched");
+            GoogleAnalyticsV4.instance.LogEvent("Ads", "Double Daly Chalange Score Rewarded Ad Watched", null, 0);
+            Analytics.Flurry.Instance.LogEvent("Double Daly Chalange Score Rewarded Ad Watched");
             GameManager.score = GameManager.score * 2;
+        }
 
         ResetLevel(true);
     }

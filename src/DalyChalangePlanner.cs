@@ -46,7 +46,8 @@ public class DalyChalangePlanner : MonoBehaviour {
     private void Start()
     {
         // On any day other than the last finished one, a played challenge raises the count, capped
-        // at chalangeRewardMax, and clears the flag. Otherwise the streak drops to 1.
+        // at chalangeRewardMax, and clears the flag. Once a whole day passes unplayed, the streak
+        // drops to 1.
         if(chalangeTime != System.DateTime.Now.Date)
         {
             if(hasPlayd)
@@ -57,7 +58,7 @@ public class DalyChalangePlanner : MonoBehaviour {
 
                 hasPlayd = false;
             }
-            else
+            else if(chalangeTime < System.DateTime.Now.Date.AddDays(-1))
             {
                 chalangeCount = 1;
             }

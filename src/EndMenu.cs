@@ -52,6 +52,8 @@ public class EndMenu : MonoBehaviour
 
 	public void WatchVideo ()
 	{
+		// Removed first, so a second tap before the ad shows does not pay twice.
+		AdsMediator.OnAdFinishedShowing -= OnAdFinished;
 		AdsMediator.OnAdFinishedShowing += OnAdFinished;
 		AdsMediator.Instance.ShowRewarded ();
 	}

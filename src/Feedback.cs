@@ -29,7 +29,6 @@ public class Feedback : MonoBehaviour
     public void goToPrivatePolicy()
     {
         Application.OpenURL("http://studio.example/support");
-        GameSettings.isRated = true;
     }
 
     // escapne medzery v poli pre link odosielania emailov

@@ -116,14 +116,20 @@ public class GameManager : MonoBehaviour
     public static int numberOfRuns;
     public static bool videoHasWatched;
 
+    // Whether going to the background stopped a running game; time stopped by the pause menu
+    // stays stopped when the app comes back.
+    bool pausedInBackground;
+
     void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus)
         {
+            pausedInBackground = Time.timeScale != 0;
             pauseGame();
         }else
         {
-            resumeGame();
+            if (pausedInBackground)
+                resumeGame();
             // Clears the push badge each time the app returns to the foreground.
             Pushwoosh.Instance.SetBadgeNumber(0);
         }

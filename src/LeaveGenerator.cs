@@ -20,10 +20,10 @@ public class LeaveGenerator : MonoBehaviour {
 			// repeated calls accumulate children.
 			GameObject mLeave = Instantiate(leave) as GameObject;
 			mLeave.transform.SetParent(transform);
-			Vector3 mMin = new Vector3(transform.position.x + offset.x * transform.lossyScale.x, transform.position.y + offset.y * transform.lossyScale.y); 
-			// The bounds mix world position and lossyScale into a localPosition, and the x spread
-			// uses localScale.y; y always starts at 0, so leaves fall between 0 and the top edge.
-			mLeave.transform.localPosition = new Vector3(Random.Range(mMin.x - radios * transform.localScale.y, mMin.x + radios * transform.localScale.y), Random.Range(0f, mMin.y + radios * transform.localScale.y));
+			// The bounds are local to this object, which scales them: x within radios of offset, y
+			// from this object up to radios above offset.
+			Vector3 mMin = offset;
+			mLeave.transform.localPosition = new Vector3(Random.Range(mMin.x - radios, mMin.x + radios), Random.Range(0f, mMin.y + radios));
 			mLeave = null;
 		}
 	}	

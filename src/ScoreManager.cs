@@ -32,8 +32,9 @@ public class ScoreManager : MonoBehaviour {
 	}
     
     /// <summary>
-    /// Coins are checked in array order. An active coin for obj adds s to the running score.
-    /// Otherwise the first inactive coin is placed UpOffese above obj and the score restarts at s.
+    /// Coins are checked in array order. An active coin for obj, wherever it stands, adds s to the
+    /// running score. Otherwise the first inactive coin is placed UpOffese above obj and the score
+    /// restarts at s.
     /// obj must be non-null when a new coin is placed. If every coin is busy with other objects,
     /// nothing happens.
     /// </summary>
@@ -47,7 +48,7 @@ public class ScoreManager : MonoBehaviour {
                 score += s;
                 coin.SetScore(score);
                 break;           
-            }else if(coin.gameObject.activeSelf == false)
+            }else if(coin.gameObject.activeSelf == false && !System.Array.Exists(coins, c => c.gameObject.activeSelf && c.parent == obj))
             {
                 score = s;
                 coin.gameObject.SetActive(true);

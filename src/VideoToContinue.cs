@@ -16,8 +16,9 @@ public class VideoToContinue : MonoBehaviour {
 
     public void WatchVideo()
     {
-        // Subscribe before showing so the finish callback cannot be missed; OnAdFinished
-        // unsubscribes, so each call handles exactly one result.
+        // Subscribe before showing so the finish callback cannot be missed; removed first and
+        // again in OnAdFinished, so a second tap before the ad shows still handles one result.
+        AdsMediator.OnAdFinishedShowing -= OnAdFinished;
         AdsMediator.OnAdFinishedShowing += OnAdFinished;
         AdsMediator.Instance.ShowRewarded();
     }
@@ -26,12 +27,13 @@ public class VideoToContinue : MonoBehaviour {
     {
         AdsMediator.OnAdFinishedShowing -= OnAdFinished;
         AdsMediator.Instance.rewardedSecondLifeCount = 0;
-        FB.LogAppEvent("Watch to Continue Rewarded Ad Watched");
-        GoogleAnalyticsV4.instance.LogEvent("Ads", "Watch to Continue Rewarded Ad Watched", null, 0);
-        Flurry.Instance.LogEvent("Watch to Continue Rewarded Ad Watched");
-        // Only a rewarded finish resumes play with the counter; otherwise the end menu returns.
+        // Only a rewarded finish is logged as watched and resumes play with the counter; otherwise
+        // the end menu returns.
         if (reward)
         {
+            FB.LogAppEvent("Watch to Continue Rewarded Ad Watched");
+            GoogleAnalyticsV4.instance.LogEvent("Ads", "Watch to Continue Rewarded Ad Watched", null, 0);
+            Flurry.Instance.LogEvent("Watch to Continue Rewarded Ad Watched");
             ControllerScript.Instance.rewarderAdsMenu.SetActive(false);
             ControllerScript.Instance.endMenu.SetActive(false);
             ControllerScript.Instance.InGameMenu.SetActive(true);

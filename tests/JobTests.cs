@@ -124,8 +124,11 @@ public class JobTests : Harness
             Assert.Contains(line, o);
         Assert.False(Active("BestScoreFlag"));
         Assert.True(Active("Mountain1"));
-        R("event " + Name(o, @"Block\d\.Enemy\d\.Pedestrian") + " Generate 0");
-        Assert.True(Active("Leaf(Clone)"));
+        var walker = GameObject.Find(Name(o, @"Block\d\.Enemy\d\.Pedestrian")).transform;
+        R("event " + walker.name + " Generate 0");
+        // issue 17: the leaves fall around the pedestrian, wherever it stands
+        var leaf = GameObject.Find("Leaf(Clone)").transform.position - walker.position;
+        Assert.True(Mathf.Abs(leaf.x) <= 2 * Mathf.Abs(walker.lossyScale.x) && leaf.y >= 0 && leaf.y <= 3 * walker.lossyScale.y, leaf.x + " " + leaf.y);
         o = R("press;frames 20;show");
         Assert.True(float.Parse(Name(o, @"(?<=Pip\(vy )[\d.]+"), System.Globalization.CultureInfo.InvariantCulture) > 20, o);
         Assert.Contains("Shit(Clone)", o);
@@ -258,7 +261,7 @@ public class JobTests : Harness
     [Theory]
     [InlineData("Mail", "mailto:support@studio.example?subject=Game%20Feedback", 0)]
     [InlineData("Rate", "market://details?id=com.studioexample.game", 1)]
-    [InlineData("Privacy", "http://studio.example/support", 1)]
+    [InlineData("Privacy", "http://studio.example/support", 0)]
     public void FeedbackOpensTheMailTheStoreOrThePrivacyPage(string button, string url, int rated)
     {
         Assert.Contains("OpenURL: " + url, P("Gameplay", "frames 1;click Settings;click " + button));
@@ -296,7 +299,11 @@ public class JobTests : Harness
         Assert.Equal(1, Time.timeScale);
         Assert.True(mixer.GetFloat("Volume", out music) && music == -30, "music " + music);
         Assert.Equal("PAUSE\nRESUME\n", Get<Text>("Log").text);
-        R("app pause");
+        // issue 17: the app coming back leaves the pause menu's game stopped
+        R("click Pause;app pause;app resume");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(mixer.GetFloat("Volume", out music) && music == -50, "music " + music);
+        R("click Resume;app pause");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Pushwoosh badge 0", R("app resume"));
         Assert.Equal(1, Time.timeScale);

@@ -166,12 +166,14 @@ public class RuleTests : Harness
     [InlineData(-1, true, 3, 4)]    // played on the last day: one more
     [InlineData(-1, true, 10, 10)]  // capped at chalangeRewardMax
     [InlineData(0, true, 5, 5)]     // today's already counted
+    [InlineData(-2, false, 4, 1)]   // a day missed: back to 1
     public void StreakRollsOnceADay(int days, bool played, int count, int expected)
     {
         DalyChalangePlanner.chalangeTime = DateTime.Now.Date.AddDays(days);
         DalyChalangePlanner.hasPlayd = played;
         DalyChalangePlanner.chalangeCount = count;
         Play("GameCenter", "frames 1");
+        Play("GameCenter", "frames 1");  // issue 17: a second start the same day keeps the streak
         Assert.Equal(expected, DalyChalangePlanner.chalangeCount);
         Assert.Equal(played && days == 0, DalyChalangePlanner.hasPlayd);
     }
@@ -183,6 +185,9 @@ public class RuleTests : Harness
     {
         Play("DalyChalange", "frames 1");
         Assert.True(Active("Tutorial"));
+        // issue 17: a tap while it still fades in hides it
+        Run("frames 1", "click TutorialTap", "seconds 1");
+        Assert.False(Active("Tutorial"));
         Play("DalyChalange", "frames 1");
         Assert.False(Active("Tutorial"));
         Assert.True(Active("DalyPlayer"));
@@ -196,12 +201,18 @@ public class RuleTests : Harness
         Play("Gameplay", "frames 1");
         Enemy a = EnemyIn("Block1", 0), b = EnemyIn("Block1", 1);
         Hit(a, 2);
+        Run("frames 30");
         Hit(b);
         var bonus = Get<ScoreManager>("ScoreManager").coins;
         Assert.Same(a.gameObject, bonus[0].parent);
         Assert.Equal("+2", bonus[0].GetComponent<Text>().text);
         Assert.Same(b.gameObject, bonus[1].parent);
         Assert.False(bonus[2].gameObject.activeSelf);
+        // issue 17: the first bonus ends its life before b's, whose bonus still adds up
+        Run("frames 40");
+        Hit(b);
+        Assert.Equal("+2", bonus[1].GetComponent<Text>().text);
+        Assert.False(bonus[0].gameObject.activeSelf);
     }
 
     [Theory]
