@@ -48,7 +48,7 @@ public class AchivmentsManager : MonoBehaviour {
 				currentachiv.complited = true;
 				string eventStr = "Achivments Achived " +prop.name + " - " + (currentachiv.name.Length > 0 ?  currentachiv.name : "step: " + prop.currentAchivment);
 				Facebook.Unity.FB.LogAppEvent(eventStr);
-				GoogleAnalyticsV4.instance.LogEvent("Achivments",prop.name,currentachiv.name.Length > 0 ?  currentachiv.name : "step: " + prop.currentAchivment, (long)GameManager.score);
+				GoogleAnalyticsV4.instance.LogEvent("Achivments",prop.name,currentachiv.name.Length > 0 ?  currentachiv.name : "step: " + prop.currentAchivment, GameManager.score);
 				Analytics.Flurry.Instance.LogEvent(eventStr);
 			}
 			achiv.collect.gameObject.SetActive(false);

@@ -40,7 +40,7 @@ public class DalyChalangePlayer : MonoBehaviour {
             currentTrash.transform.SetParent(null);
             // After unparenting, the parent's lossy scale is copied so the item keeps its
             // on-screen size.
-            currentTrash.transform.localScale = base.transform.parent.lossyScale;
+            currentTrash.transform.localScale = transform.parent.lossyScale;
             audioSource.Play();
             trashFired = true;
 
@@ -54,7 +54,7 @@ public class DalyChalangePlayer : MonoBehaviour {
     public void SetTrash(int item) {
         if (currentTrash != null)
             GameObject.Destroy(currentTrash);
-        currentTrash = GameObject.Instantiate(trash[item]) as GameObject;
+        currentTrash = GameObject.Instantiate(trash[item]);
         currentTrash.transform.SetParent(trashHolder,false);
         currentTrash.transform.localPosition = Vector3.zero;
     }

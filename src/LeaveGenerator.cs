@@ -18,7 +18,7 @@ public class LeaveGenerator : MonoBehaviour {
 		{
 			// Each call adds count new leaves under this object without removing earlier ones, so
 			// repeated calls accumulate children.
-			GameObject mLeave = Instantiate(leave) as GameObject;
+			GameObject mLeave = Instantiate(leave);
 			mLeave.transform.SetParent(transform);
 			// The bounds are local to this object, which scales them: x within radios of offset, y
 			// from this object up to radios above offset.

@@ -14,7 +14,7 @@ public class MouseHitPoint : MonoBehaviour {
         {
             // A zero-direction ray acts as a point test at the click, and only the "Player" layer
             // is checked.
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero, 10, LayerMask.GetMask("Player"));
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero, 10, LayerMask.GetMask("Player"));
             if (hit.collider != null)
             {
 
