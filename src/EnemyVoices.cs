@@ -10,9 +10,7 @@ public class EnemyVoices : MonoBehaviour {
     /// </summary>
     public void PlaySound()
     {
-        var num = Random.Range(0, voices.Length);
-        var voice = voices[num];
-        aSource.clip = voice;
+        aSource.clip = voices[Random.Range(0, voices.Length)];
         aSource.Play();
     }
 

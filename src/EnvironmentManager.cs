@@ -51,7 +51,6 @@ public class EnvironmentManager : MonoBehaviour {
                         rainbow.transform.localPosition = item.transform.localPosition + Vector3.right * 4;
                         rainbow.Regenerate(scale + 3);
                     }
-                    item = null;
                     break;
                 }
             }
@@ -67,7 +66,6 @@ public class EnvironmentManager : MonoBehaviour {
        
         if (mountains != null)
         {
-            int i = 0;
             rainbow.gameObject.SetActive(false);
             for (int m = 0; m < mountains.Length; m++)
             {
@@ -80,8 +78,6 @@ public class EnvironmentManager : MonoBehaviour {
                     rainbow.transform.localPosition = item.transform.localPosition + Vector3.right *4;
                     rainbow.Regenerate(scale + 3);
                 }
-                i++;
-                item = null;
             }
         }
         else

@@ -22,9 +22,7 @@ public class LeaveGenerator : MonoBehaviour {
 			mLeave.transform.SetParent(transform);
 			// The bounds are local to this object, which scales them: x within radios of offset, y
 			// from this object up to radios above offset.
-			Vector3 mMin = offset;
-			mLeave.transform.localPosition = new Vector3(Random.Range(mMin.x - radios, mMin.x + radios), Random.Range(0f, mMin.y + radios));
-			mLeave = null;
+			mLeave.transform.localPosition = new Vector3(Random.Range(offset.x - radios, offset.x + radios), Random.Range(0f, offset.y + radios));
 		}
 	}	
 

@@ -61,7 +61,6 @@ public class ScoreManager : MonoBehaviour {
                 }
                 break;
             }
-             coin = null;
         }
     }
 
