@@ -9,11 +9,11 @@ public class HighScoreShare : MonoBehaviour
     public Text highScoreField;
 
     //Everyplay.UploadDidStartDelegate
-    void UploadDidCompleteDelegate(int videoId)
+    void UploadDidStartDelegate(int videoId)
     {
         // Unsubscribes first so one share pays out once even if more uploads start while this
         // object stays enabled.
-        Everyplay.UploadDidStart -= UploadDidCompleteDelegate;
+        Everyplay.UploadDidStart -= UploadDidStartDelegate;
         // The reward equals the run's score, added to the coin total.
         GameManager.coins += GameManager.score;
         FB.LogAppEvent("Facebook Shared High Score");
@@ -34,7 +34,7 @@ public class HighScoreShare : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        Everyplay.UploadDidStart += UploadDidCompleteDelegate;
+        Everyplay.UploadDidStart += UploadDidStartDelegate;
         Everyplay.WasClosed += WasClosedDelegate;
         SocialFacebook.onBragComplited += BragComplited;
         highScoreField.text = "and get\n" + GameManager.score + " Bugs";
@@ -42,7 +42,7 @@ public class HighScoreShare : MonoBehaviour
 
     void OnDisable()
     {
-        Everyplay.UploadDidStart -= UploadDidCompleteDelegate;
+        Everyplay.UploadDidStart -= UploadDidStartDelegate;
         Everyplay.WasClosed -= WasClosedDelegate;
         SocialFacebook.onBragComplited -= BragComplited;
     }
