@@ -55,7 +55,7 @@ public class CoinSpawner : MonoBehaviour
             coin.transform.localPosition = possition * coinStartAnim.Evaluate(t);
             yield return null;
             // A fixed step per frame means about 21 frames, independent of frame rate.
-            t+=0.05f;
+            t+=spawnAnimTime;
         }
     }
 	
