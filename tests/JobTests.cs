@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, run through the example's scenes by typed commands.</summary>
+/// <summary>One test a job of the game, run through the example's scenes by typed commands.</summary>
 public class JobTests : Harness
 {
     /// <summary>Commands split on ';', in a new scene (P) or the current one (R).</summary>
@@ -40,7 +40,7 @@ public class JobTests : Harness
         return o;
     }
 
-    // 1
+    // Boot and services
     [Theory]
     [InlineData(0, "FullScreen")]
     [InlineData(1, "Gameplay")]
@@ -62,7 +62,7 @@ public class JobTests : Harness
         Assert.True(Get<AudioSource>("Music").isPlaying);
     }
 
-    // 2
+    // Intro video
     [Theory]
     [InlineData("seconds 6")]
     [InlineData("click Skip;seconds 1")]
@@ -74,7 +74,7 @@ public class JobTests : Harness
         Assert.Contains("scene: Gameplay", R(commands + ";show"));
     }
 
-    // 3 (and issue 7: a tap keeps the bird, a swipe turns the carousel)
+    // Bird shop: a tap keeps the bird, a swipe turns the carousel
     [Theory]
     [InlineData("tap", "Pip", 0)]
     [InlineData("press 100 300;release 300 300", "Owl", 3)]
@@ -91,7 +91,7 @@ public class JobTests : Harness
         Assert.Equal(bird == "Owl", GameManager.temporaryInfiniteEnergy);
     }
 
-    // 3
+    // Bird shop
     [Theory]
     [InlineData(100, "NotEnough")]
     [InlineData(200, "BuyConfirm")]
@@ -114,7 +114,7 @@ public class JobTests : Harness
         Assert.Equal(1, PlayerPrefs.GetInt("Phoenixpurchased"));
     }
 
-    // 4
+    // A round
     [Fact]
     public void ARoundFlapsDropsScoresCollectsAndStreamsObstacles()
     {
@@ -126,7 +126,7 @@ public class JobTests : Harness
         Assert.True(Active("Mountain1"));
         var walker = GameObject.Find(Name(o, @"Block\d\.Enemy\d\.Pedestrian")).transform;
         R("event " + walker.name + " Generate 0");
-        // issue 17: the leaves fall around the pedestrian, wherever it stands
+        // the leaves fall around the pedestrian, wherever it stands
         var leaf = GameObject.Find("Leaf(Clone)").transform.position - walker.position;
         Assert.True(Mathf.Abs(leaf.x) <= 2 * Mathf.Abs(walker.lossyScale.x) && leaf.y >= 0 && leaf.y <= 3 * walker.lossyScale.y, leaf.x + " " + leaf.y);
         o = R("press;frames 20;show");
@@ -143,7 +143,7 @@ public class JobTests : Harness
         Assert.Matches(@"Block\d\.Obstacle\d\.Type\d", R("seconds 4;show"));
     }
 
-    // 4 (issue 7: an infinite-energy bird shows the infinite icon)
+    // A round: an infinite-energy bird shows the infinite icon
     [Theory]
     [InlineData(0, false)]
     [InlineData(3, true)]
@@ -156,7 +156,7 @@ public class JobTests : Harness
         Assert.Equal(!infinite, Active("EnergyChery"));
     }
 
-    // 5
+    // Death, continue and end
     [Fact]
     public void DeathOffersTheContinueThenTheShareAndTheEndMenuThenRestarts()
     {
@@ -179,7 +179,7 @@ public class JobTests : Harness
         Assert.Contains("Score: 0", o);
     }
 
-    // 6
+    // Daily challenge
     [Fact]
     public void DailyChallengeFiveThrowsThenTheDoubledScoreGoesToTheBugs()
     {
@@ -209,7 +209,7 @@ public class JobTests : Harness
         Assert.Equal(1, PlayerPrefs.GetInt("SocialEnemy0value") + PlayerPrefs.GetInt("SocialEnemy1value") + PlayerPrefs.GetInt("SocialEnemy2value"));
     }
 
-    // 7 (issue 7: the list shows the next step right after a collect)
+    // Achievements: the list shows the next step right after a collect
     [Fact]
     public void AchievementStepIsReportedShownCollectedAndTheNextStepListed()
     {
@@ -229,7 +229,7 @@ public class JobTests : Harness
         Assert.True(Active("EarndBugs") && !Active("EarndBird"));
     }
 
-    // 8
+    // Facebook and sharing
     [Fact]
     public void FacebookButtonLogsInAndOut()
     {
@@ -240,7 +240,7 @@ public class JobTests : Harness
         Assert.Contains("FacebookLoginLabel: " + before, R("click FacebookLogin;show"));
     }
 
-    // 8 (issue 7: a Facebook share from the high-score panel pays and opens the end menu)
+    // Facebook and sharing: a share from the high-score panel pays and opens the end menu
     [Theory]
     [InlineData("ShareFacebook", "FB ShareLink")]
     [InlineData("ShareEveryplay", "Everyplay uploads")]
@@ -257,7 +257,7 @@ public class JobTests : Harness
         Assert.Equal(2, PlayerPrefs.GetInt("totalCoins"));
     }
 
-    // 9
+    // Feedback
     [Theory]
     [InlineData("Mail", "mailto:support@studio.example?subject=Game%20Feedback", 0)]
     [InlineData("Rate", "market://details?id=com.studioexample.game", 1)]
@@ -268,7 +268,7 @@ public class JobTests : Harness
         Assert.Equal(rated, PlayerPrefs.GetInt("isRated"));
     }
 
-    // 10 (issue 7: a saved SFX volume reaches the SFX mixer at start)
+    // Settings: a saved SFX volume reaches the SFX mixer at start
     [Fact]
     public void VolumesAreSavedAndReachTheMixersAtTheNextStart()
     {
@@ -283,7 +283,7 @@ public class JobTests : Harness
         Assert.Equal(-20, sfx);
     }
 
-    // 10
+    // Pause and the background
     [Fact]
     public void PauseAndTheBackgroundStopTimeAndResumeRestoresIt()
     {
@@ -299,7 +299,7 @@ public class JobTests : Harness
         Assert.Equal(1, Time.timeScale);
         Assert.True(mixer.GetFloat("Volume", out music) && music == -30, "music " + music);
         Assert.Equal("PAUSE\nRESUME\n", Get<Text>("Log").text);
-        // issue 17: the app coming back leaves the pause menu's game stopped
+        // the app coming back leaves the pause menu's game stopped
         R("click Pause;app pause;app resume");
         Assert.Equal(0, Time.timeScale);
         Assert.True(mixer.GetFloat("Volume", out music) && music == -50, "music " + music);
@@ -309,7 +309,7 @@ public class JobTests : Harness
         Assert.Equal(1, Time.timeScale);
     }
 
-    // 11 (issue 7: the debug speed survives a restart)
+    // Debug panel: the speed survives a restart
     [Fact]
     public void DebugPanelTunesThePlayAndItsSpeedAndDistanceSurviveARestart()
     {
@@ -323,7 +323,7 @@ public class JobTests : Harness
         Assert.Contains("ObstacleDistanceSlider=9", o);
     }
 
-    // 11
+    // Debug panel
     [Fact]
     public void ShowObstaclesOffLeavesTheBlocksWithoutObstacles()
     {
@@ -331,7 +331,7 @@ public class JobTests : Harness
         Assert.DoesNotMatch(@"Block\d\.Obstacle", o);
     }
 
-    // 12
+    // Ad test panel
     [Fact]
     public void AdTestPanelShowsAdsAndLogsEachCallback()
     {
@@ -345,7 +345,7 @@ public class JobTests : Harness
         Assert.Equal(1, Time.timeScale);
     }
 
-    // 13
+    // Menu bird
     [Fact]
     public void MenuBirdBobsOnItsCurveUntilTappedThenFlapsUp()
     {

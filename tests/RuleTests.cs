@@ -173,7 +173,7 @@ public class RuleTests : Harness
         DalyChalangePlanner.hasPlayd = played;
         DalyChalangePlanner.chalangeCount = count;
         Play("GameCenter", "frames 1");
-        Play("GameCenter", "frames 1");  // issue 17: a second start the same day keeps the streak
+        Play("GameCenter", "frames 1");  // a second start the same day keeps the streak
         Assert.Equal(expected, DalyChalangePlanner.chalangeCount);
         Assert.Equal(played && days == 0, DalyChalangePlanner.hasPlayd);
     }
@@ -185,7 +185,7 @@ public class RuleTests : Harness
     {
         Play("DalyChalange", "frames 1");
         Assert.True(Active("Tutorial"));
-        // issue 17: a tap while it still fades in hides it
+        // a tap while it still fades in hides it
         Run("frames 1", "click TutorialTap", "seconds 1");
         Assert.False(Active("Tutorial"));
         Play("DalyChalange", "frames 1");
@@ -208,7 +208,7 @@ public class RuleTests : Harness
         Assert.Equal("+2", bonus[0].GetComponent<Text>().text);
         Assert.Same(b.gameObject, bonus[1].parent);
         Assert.False(bonus[2].gameObject.activeSelf);
-        // issue 17: the first bonus ends its life before b's, whose bonus still adds up
+        // the first bonus ends its life before b's, whose bonus still adds up
         Run("frames 40");
         Hit(b);
         Assert.Equal("+2", bonus[1].GetComponent<Text>().text);
